@@ -116,7 +116,7 @@ public static class Program
 		GameObject manager = new GameObject ("passenger_stop_manage");
 		manager.AddComponent<Animator> ();
 		passenger_stop_manage level = manager.AddComponent<passenger_stop_manage> ();
-		level.noofpassengers = 2;
+		level.noofpassengers = 4;
 		WheelCollider[] wheels = new WheelCollider[12];
 		GameObject[] entrances = new GameObject[3], exits = new GameObject[3], bus = new GameObject[3];
 		for (int i = 0; i < 3; i++) {

@@ -99,8 +99,8 @@ public class passenger_stop_manage : MonoBehaviour
 	public int totalpassenger;
 
 	/// <summary>
-	/// Static total of drop-offs for the level; it survives scene loads, so it is zeroed only on
-	/// level completion.
+	/// Static total of drop-offs for the level; it survives scene loads, so it is zeroed when the
+	/// level starts and on level completion.
 	/// </summary>
 	public static int pssenger_done;
 
@@ -158,6 +158,7 @@ public class passenger_stop_manage : MonoBehaviour
 		
 		islevelcompleted = false;
 		isexit = false;
+		pssenger_done = 0;
 		anim = GetComponent<Animator> ();
 		im = passengeronstop.GetComponent<FollowTarget> ();
 
@@ -265,6 +266,7 @@ public class passenger_stop_manage : MonoBehaviour
 			if (wheelGroundhit.collider.gameObject == stopstand && wheelGroundhit1.collider.gameObject == stopstand && wheelGroundhit2.collider.gameObject == stopstand && wheelGroundhit3.collider.gameObject == stopstand && !isexit) {
 				isexit = false;
 				passcount = 0;
+				passengerexitcounter = 0;
 				// timeleft only counts down while islevelfailed is false, so setting it here
 				// pauses the clock while the bus waits.
 				timeleft.islevelfailed = true;
@@ -280,13 +282,13 @@ public class passenger_stop_manage : MonoBehaviour
 			}
 			if (wheelGroundhit.collider.gameObject == stop1 && wheelGroundhit1.collider.gameObject == stop1 && wheelGroundhit2.collider.gameObject == stop1 && wheelGroundhit3.collider.gameObject == stop1 && !isexit) {
 			
-				passengerexitcounter = 0;
+				isexit = true;
 				Bus.GetComponent<Rigidbody> ().isKinematic = true;
 				// stop bus for certain time
 				timeleft.islevelfailed = true;
 
-				// This runs every frame the bus stays on stop1 with isexit false, so several
-				// waitonstop coroutines can run, each dropping one passenger.
+				// isexit stays true until this waitonstop has let its passenger off, so one
+				// passenger leaves at a time and the next frame on stop1 starts the next one.
 				StartCoroutine (waitonstop ());
 				Debug.Log ("exit");
 			}
@@ -300,6 +302,7 @@ public class passenger_stop_manage : MonoBehaviour
 			if (wheelHit.collider.gameObject == stopstand && wheelHit1.collider.gameObject == stopstand && wheelHit2.collider.gameObject == stopstand && wheelHit3.collider.gameObject == stopstand && !isexit) {
 				isexit = false;
 				passcount = 0;
+				passengerexitcounter = 0;
 				timeleft.islevelfailed = true;
 				anim.enabled = true;
 				stop1.SetActive (true);
@@ -309,7 +312,7 @@ public class passenger_stop_manage : MonoBehaviour
 
 			}
 			if (wheelHit.collider.gameObject == stop1 && wheelHit1.collider.gameObject == stop1 && wheelHit2.collider.gameObject == stop1 && wheelHit3.collider.gameObject == stop1 && !isexit) {
-				passengerexitcounter = 0;
+				isexit = true;
 				Bus2.GetComponent<Rigidbody> ().isKinematic = true; 
 				Bus2.GetComponent<Rigidbody> ().isKinematic = true; 
 				// stop bus for certain time
@@ -327,6 +330,7 @@ public class passenger_stop_manage : MonoBehaviour
 			if (wheelHit9.collider.gameObject == stopstand && wheelHit10.collider.gameObject == stopstand && wheelHit11.collider.gameObject == stopstand && wheelHit12.collider.gameObject == stopstand) {
 				isexit = false;
 				passcount = 0;
+				passengerexitcounter = 0;
 				timeleft.islevelfailed = true;
 				anim.enabled = true;
 				stop1.SetActive (true);
@@ -335,8 +339,8 @@ public class passenger_stop_manage : MonoBehaviour
 				Debug.Log ("stand");
 
 			}
-			if (wheelHit9.collider.gameObject == stop1 && wheelHit10.collider.gameObject == stop1 && wheelHit11.collider.gameObject == stop1 && wheelHit12.collider.gameObject == stop1) {
-				passengerexitcounter = 0;
+			if (wheelHit9.collider.gameObject == stop1 && wheelHit10.collider.gameObject == stop1 && wheelHit11.collider.gameObject == stop1 && wheelHit12.collider.gameObject == stop1 && !isexit) {
+				isexit = true;
 				Bus2.GetComponent<Rigidbody> ().isKinematic = true; 
 				Bus2.GetComponent<Rigidbody> ().isKinematic = true; 
 				Bus3.GetComponent<Rigidbody> ().isKinematic = true; 

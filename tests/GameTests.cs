@@ -49,11 +49,15 @@ public class GameTests
 		Assert.NotNull (Program.Find ("Bus"));
 	}
 
+	static int PassengersOff ()
+	{
+		return Engine.Objects.Count (o => o.name == "passengertoexit(Clone)");
+	}
+
 	[Fact]
-	public void LevelHoldsTheBusAtTheStandAndCompletesAtTheStop ()
+	public void LevelHoldsTheBusAtTheStandAndLetsOnePassengerOffASecond ()
 	{
 		PlayerPrefs.SetInt ("UserCoins", 30);
-		passenger_stop_manage.pssenger_done = 0;
 		Level ("1", "bus2");
 		Assert.Equal (new[] { false, true, false }, ActiveBuses ());
 		timeleft timer = Program.Find ("timer").GetComponent<timeleft> ();
@@ -63,18 +67,33 @@ public class GameTests
 		Program.Command ("wait 1");
 		Assert.True (body.isKinematic);
 		Assert.Equal (time, timer.time);
-		Program.Command ("board");
-		Assert.True (body.isKinematic);
-		Program.Command ("board");
+		for (int i = 0; i < 4; i++) {
+			Assert.True (body.isKinematic);
+			Program.Command ("board");
+		}
 		Assert.False (body.isKinematic);
 		Assert.Same (Program.Find ("stop1"), ArrowGPS.target);
 		Program.Command ("drive stop");
 		Program.Command ("wait 1.5");
-		Assert.Contains (Engine.Objects, o => o.name == "passengertoexit(Clone)");
+		Assert.Equal (1, PassengersOff ());
+		// A restart counts the level's drop-offs from zero again.
+		foreach (string command in new[] { "click Restart", "drive stand", "board", "board", "board", "board", "drive stop", "wait 3.5" })
+			Program.Command (command);
+		Assert.Equal (3, PassengersOff ());
+		Assert.False (Program.Find ("levelcompleteGUI").activeSelf);
+		Program.Command ("wait 1");
+		Assert.Equal (4, PassengersOff ());
 		Assert.Equal (0, Time.timeScale);
 		Assert.True (Program.Find ("levelcompleteGUI").activeSelf);
 		Assert.Equal (80, PlayerPrefs.GetInt ("UserCoins"));
 		Assert.Equal ("User Cash : 80", Program.Find ("levelcompleteGUI").GetComponent<Text> ().text);
+		// Level 2 needs more than this stop's four: the bus goes on to the next stand.
+		foreach (string command in new[] { "click Next 2", "drive stand", "board", "board", "board", "board", "drive stop", "wait 5" })
+			Program.Command (command);
+		Assert.Equal (4, PassengersOff ());
+		Assert.False (Program.Find ("Bus2").GetComponent<Rigidbody> ().isKinematic);
+		Assert.Same (Program.Find ("nextpassneger"), ArrowGPS.target);
+		Assert.False (Program.Find ("levelcompleteGUI").activeSelf);
 	}
 
 	[Fact]
