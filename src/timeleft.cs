@@ -23,7 +23,7 @@ public class timeleft : MonoBehaviour
 
 	int seconds = 0;
 
-	int time2 = 0;
+	int wholeSeconds = 0;
 
 	string level;
 
@@ -106,19 +106,19 @@ public class timeleft : MonoBehaviour
 
 		if (!islevelfailed) { 
 			time -= Time.deltaTime;
-			// Minutes and seconds come from the previous frame's time2; 125 s shows as 2:05.
-			minutes = time2 / 60;
-			seconds = time2 % 60;
+			// Minutes and seconds come from the previous frame's wholeSeconds; 125 s shows as 2:05.
+			minutes = wholeSeconds / 60;
+			seconds = wholeSeconds % 60;
 		}
 		
-		if (time2 >= 0 && !islevelfailed) {
-			time2 = (int)time;
+		if (wholeSeconds >= 0 && !islevelfailed) {
+			wholeSeconds = (int)time;
 			timerLabel.text = string.Format ("{0:0}:{1:00}", minutes, seconds);
 		}
 		
-		// The int cast truncates toward zero, so time2 only goes negative at time <= -1, about a
+		// The int cast truncates toward zero, so wholeSeconds only goes negative at time <= -1, about a
 		// second after the label shows 0:00.
-		if (time2 < 0 && !islevelfailed) {
+		if (wholeSeconds < 0 && !islevelfailed) {
 			AdmobAd.Instance ().LoadInterstitialAd (false);
 			islevelfailed = true;
 			levelFailedGUI.SetActive (true);
