@@ -74,7 +74,7 @@ public class passenger_stop_manage : MonoBehaviour
 
 	public GameObject stop1;
 
-	FollowTarget im;
+	FollowTarget passengerFollow;
 
 	public static bool isexit;
 
@@ -102,7 +102,7 @@ public class passenger_stop_manage : MonoBehaviour
 	/// Static total of drop-offs for the level; it survives scene loads, so it is zeroed when the
 	/// level starts and on level completion.
 	/// </summary>
-	public static int pssenger_done;
+	public static int passenger_done;
 
 	public static bool islevelcompleted;
 
@@ -158,9 +158,9 @@ public class passenger_stop_manage : MonoBehaviour
 		
 		islevelcompleted = false;
 		isexit = false;
-		pssenger_done = 0;
+		passenger_done = 0;
 		anim = GetComponent<Animator> ();
-		im = passengeronstop.GetComponent<FollowTarget> ();
+		passengerFollow = passengeronstop.GetComponent<FollowTarget> ();
 
 	}
 
@@ -273,7 +273,7 @@ public class passenger_stop_manage : MonoBehaviour
 
 				stop1.SetActive (true);
 				anim.enabled = true;
-				im.enabled = true;
+				passengerFollow.enabled = true;
 				// A kinematic body ignores forces, which holds the bus in place until boarding or
 				// exiting releases it.
 				Bus.GetComponent<Rigidbody> ().isKinematic = true;
@@ -306,7 +306,7 @@ public class passenger_stop_manage : MonoBehaviour
 				timeleft.islevelfailed = true;
 				anim.enabled = true;
 				stop1.SetActive (true);
-				im.enabled = true;
+				passengerFollow.enabled = true;
 				Bus2.GetComponent<Rigidbody> ().isKinematic = true;
 				Debug.Log ("stand");
 
@@ -334,7 +334,7 @@ public class passenger_stop_manage : MonoBehaviour
 				timeleft.islevelfailed = true;
 				anim.enabled = true;
 				stop1.SetActive (true);
-				im.enabled = true;
+				passengerFollow.enabled = true;
 				Bus3.GetComponent<Rigidbody> ().isKinematic = true;
 				Debug.Log ("stand");
 
@@ -403,7 +403,7 @@ public class passenger_stop_manage : MonoBehaviour
 
 	/// <summary>
 	/// After one second, spawns one exiting passenger and counts it; the level ends when
-	/// pssenger_done reaches totalpassenger, otherwise the next stand opens once this stop's
+	/// passenger_done reaches totalpassenger, otherwise the next stand opens once this stop's
 	/// noofpassengers have left.
 	/// </summary>
 	private IEnumerator waitonstop ()
@@ -418,11 +418,11 @@ public class passenger_stop_manage : MonoBehaviour
 		timeleft.islevelfailed = false;
 
 		issit = 0;
-		pssenger_done++;
-		Debug.Log ("" + pssenger_done); 
+		passenger_done++;
+		Debug.Log ("" + passenger_done); 
 		isexit = false; 
 
-		if (pssenger_done == totalpassenger && !timeleft.islevelfailed) {
+		if (passenger_done == totalpassenger && !timeleft.islevelfailed) {
 			isexit = true;
 			stop1.SetActive (false);
 			AdmobAd.Instance ().LoadInterstitialAd (false);
@@ -436,7 +436,7 @@ public class passenger_stop_manage : MonoBehaviour
 			timeleft.islevelfailed = true;
 			levelcompleteGUI.SetActive (true);
 			// Otherwise this static counter would carry into the next level.
-			pssenger_done = 0;
+			passenger_done = 0;
 		}
 
 		else if (noofpassengers == passengerexitcounter) {
