@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class UserCashGameUpdate : MonoBehaviour
 {
-	int currentPrice;
+	int rewardCoins;
 	Text UserCashText;
 
 	void Start ()
@@ -11,13 +11,12 @@ public class UserCashGameUpdate : MonoBehaviour
 		UserCashText = GetComponent<Text> ();
 		// Adds 50 coins on every Start; a missing UserCoins key reads as 0, so the first credit
 		// gives 50.
-		currentPrice = 50;
+		rewardCoins = 50;
 
-		int oldPrice = PlayerPrefs.GetInt ("UserCoins");
-		int newPrice = currentPrice;
-		int totalPrice = oldPrice + newPrice;
-		PlayerPrefs.SetInt ("UserCoins", totalPrice);
-		UserCashText.text = "User Cash : " + totalPrice;
+		int oldCoins = PlayerPrefs.GetInt ("UserCoins");
+		int totalCoins = oldCoins + rewardCoins;
+		PlayerPrefs.SetInt ("UserCoins", totalCoins);
+		UserCashText.text = "User Cash : " + totalCoins;
 		
 	}
 	
