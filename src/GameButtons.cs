@@ -40,7 +40,7 @@ public class GameButtons : MonoBehaviour
 		Time.timeScale = 1f;
 		if(nextlevelname.Equals("2"))
 		{
-			PlayerPrefs.SetInt("level",1);;
+			PlayerPrefs.SetInt("level",1);
 		}
 		if(nextlevelname.Equals("3"))
 		{
