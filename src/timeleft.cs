@@ -116,8 +116,8 @@ public class timeleft : MonoBehaviour
 			timerLabel.text = string.Format ("{0:0}:{1:00}", minutes, seconds);
 		}
 		
-		// The int cast truncates toward zero, so wholeSeconds only goes negative at time <= -1, about a
-		// second after the label shows 0:00.
+		// The int cast truncates toward zero, so wholeSeconds only goes negative at time <= -1, about
+		// a second after the label shows 0:00.
 		if (wholeSeconds < 0 && !islevelfailed) {
 			AdmobAd.Instance ().LoadInterstitialAd (false);
 			islevelfailed = true;
